@@ -215,7 +215,8 @@ public class SaveTests
     [Fact]
     public void LoadingIntoAnExistingSaveMergesIntoIt()
     {
-        DungeonData head = new DungeonData { hero = new HeroData { name = "Old" } };
+        HeroData hero = new HeroData { name = "Old" };
+        DungeonData head = new DungeonData { hero = hero };
         head.inventory.Add(new ItemData { name = "old" });
         UserData existing = new UserData { seed = 99, resources = new ResourceData { gems = 40 }, dungeon_head = head };
         existing.resources.upgrades.Add(9);
@@ -230,8 +231,8 @@ public class SaveTests
         Assert.Equal((-7, 12), (merged.seed, merged.resources.gems));
         Assert.Equal(new[] { 9, 1, 4 }, merged.resources.upgrades);
         Assert.Equal(new[] { "old", "sword", "potion" }, head.inventory.Select(item => item.name));
-        Assert.Same(existing.dungeon_head.hero, merged.dungeon_head.hero);
-        Assert.Equal(("Ayla", 4), (head.hero.name, head.level));
+        Assert.Same(hero, head.hero);
+        Assert.Equal(("Ayla", 4), (hero.name, head.level));
     }
 
     [Fact]
@@ -259,18 +260,15 @@ public class SaveTests
         layout.free.Add(new CoordData { x = 5 });
         FeatureData feature = new FeatureData { floor = "ice" };
         feature.prefabs.Add(new CustomPrefab { coord = new CoordData(), name = "well" });
-        foreach (object record in new object[] { layout, feature })
+        MemoryStream precompiled = null, reflected = null;
+        foreach (object record in new object[] { layout, feature, FullSave() })
         {
-            MemoryStream expected = new MemoryStream(), actual = new MemoryStream();
-            serializer.Serialize(expected, record);
-            runtime.Serialize(actual, record);
-            Assert.Equal(expected.ToArray(), actual.ToArray());
+            precompiled = new MemoryStream();
+            reflected = new MemoryStream();
+            serializer.Serialize(precompiled, record);
+            runtime.Serialize(reflected, record);
+            Assert.Equal(precompiled.ToArray(), reflected.ToArray());
         }
-
-        MemoryStream precompiled = new MemoryStream(), reflected = new MemoryStream();
-        serializer.Serialize(precompiled, FullSave());
-        runtime.Serialize(reflected, FullSave());
-        Assert.Equal(precompiled.ToArray(), reflected.ToArray());
 
         precompiled.Position = reflected.Position = 0;
         UserData readByRuntime = (UserData) runtime.Deserialize(precompiled, null, typeof(UserData));
