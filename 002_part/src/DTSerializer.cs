@@ -3371,8 +3371,8 @@ public sealed class DTSerializer : TypeModel
   }
 
   /// <summary>
-  /// An unknown key returns null rather than throwing, so the caller sees an empty result instead
-  /// of an error.
+  /// An unknown key returns null rather than throwing. TypeModel never passes one: it rejects a
+  /// type outside knownTypes with an InvalidOperationException before reaching this switch.
   /// </summary>
   protected override object Deserialize(int key, object value, ProtoReader reader)
   {
