@@ -38,13 +38,13 @@ public sealed class DTSerializer : TypeModel
   {
     // Only the exact type is written. A subclass would lose its extra fields, so it is rejected
     // outright rather than written as a partial base object.
-    if (((object) obj).GetType() != typeof (BreakableData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (BreakableData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (BreakableData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (BreakableData), obj.GetType());
     CoordData coord = obj.coord;
     if (coord != null)
     {
       ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-      SubItemToken token = ProtoWriter.StartSubItem((object) coord, writer);
+      SubItemToken token = ProtoWriter.StartSubItem(coord, writer);
       DTSerializer.Write(coord, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
@@ -66,7 +66,7 @@ public sealed class DTSerializer : TypeModel
     }
     // Fields this model did not recognise on read are written back out here, so data from a newer
     // layout survives a load and save through this code.
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   /// <summary>
@@ -149,8 +149,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(CharacterData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (CharacterData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (CharacterData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (CharacterData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (CharacterData), obj.GetType());
     string name = obj.name;
     if (name != null)
     {
@@ -165,7 +165,7 @@ public sealed class DTSerializer : TypeModel
     int state = obj.state;
     ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
     ProtoWriter.WriteInt32(state, writer);
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static CharacterData Read(CharacterData obj, ProtoReader reader)
@@ -231,13 +231,13 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(ChestData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (ChestData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (ChestData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (ChestData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (ChestData), obj.GetType());
     CoordData coord = obj.coord;
     if (coord != null)
     {
       ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-      SubItemToken token = ProtoWriter.StartSubItem((object) coord, writer);
+      SubItemToken token = ProtoWriter.StartSubItem(coord, writer);
       DTSerializer.Write(coord, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
@@ -267,7 +267,7 @@ public sealed class DTSerializer : TypeModel
       ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
       ProtoWriter.WriteBoolean(deleted, writer);
     }
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static ChestData Read(ChestData obj, ProtoReader reader)
@@ -361,15 +361,15 @@ public sealed class DTSerializer : TypeModel
   /// </summary>
   private static void Write(CoordData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (CoordData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (CoordData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (CoordData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (CoordData), obj.GetType());
     int x = obj.x;
     ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
     ProtoWriter.WriteInt32(x, writer);
     int y = obj.y;
     ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
     ProtoWriter.WriteInt32(y, writer);
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static CoordData Read(CoordData obj, ProtoReader reader)
@@ -421,13 +421,13 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(CustomPrefab obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (CustomPrefab))
-      TypeModel.ThrowUnexpectedSubtype(typeof (CustomPrefab), ((object) obj).GetType());
+    if (obj.GetType() != typeof (CustomPrefab))
+      TypeModel.ThrowUnexpectedSubtype(typeof (CustomPrefab), obj.GetType());
     CoordData coord = obj.coord;
     if (coord != null)
     {
       ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-      SubItemToken token = ProtoWriter.StartSubItem((object) coord, writer);
+      SubItemToken token = ProtoWriter.StartSubItem(coord, writer);
       DTSerializer.Write(coord, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
@@ -441,7 +441,7 @@ public sealed class DTSerializer : TypeModel
     // Always written, so the reader always overwrites the constructor default of blocking.
     ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
     ProtoWriter.WriteBoolean(blocking, writer);
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static CustomPrefab Read(CustomPrefab obj, ProtoReader reader)
@@ -515,13 +515,13 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(DoorData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (DoorData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (DoorData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (DoorData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (DoorData), obj.GetType());
     CoordData coord = obj.coord;
     if (coord != null)
     {
       ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-      SubItemToken token = ProtoWriter.StartSubItem((object) coord, writer);
+      SubItemToken token = ProtoWriter.StartSubItem(coord, writer);
       DTSerializer.Write(coord, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
@@ -558,7 +558,7 @@ public sealed class DTSerializer : TypeModel
       ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
       ProtoWriter.WriteBoolean(trapSupport, writer);
     }
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static DoorData Read(DoorData obj, ProtoReader reader)
@@ -658,8 +658,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(DungeonData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (DungeonData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (DungeonData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (DungeonData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (DungeonData), obj.GetType());
     int seed = obj.seed;
     // The seed uses zigzag encoding, which suits negative values: -1 becomes 1 and takes one byte
     // instead of ten. Read must use the same hint for field 1.
@@ -675,7 +675,7 @@ public sealed class DTSerializer : TypeModel
     if (resources != null)
     {
       ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
-      SubItemToken token = ProtoWriter.StartSubItem((object) resources, writer);
+      SubItemToken token = ProtoWriter.StartSubItem(resources, writer);
       DTSerializer.Write(resources, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
@@ -683,7 +683,7 @@ public sealed class DTSerializer : TypeModel
     if (hero != null)
     {
       ProtoWriter.WriteFieldHeader(5, WireType.String, writer);
-      SubItemToken token = ProtoWriter.StartSubItem((object) hero, writer);
+      SubItemToken token = ProtoWriter.StartSubItem(hero, writer);
       DTSerializer.Write(hero, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
@@ -698,7 +698,7 @@ public sealed class DTSerializer : TypeModel
         {
           ItemData current = enumerator.Current;
           ProtoWriter.WriteFieldHeader(6, WireType.String, writer);
-          SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+          SubItemToken token = ProtoWriter.StartSubItem(current, writer);
           DTSerializer.Write(current, writer);
           ProtoWriter.EndSubItem(token, writer);
         }
@@ -712,7 +712,7 @@ public sealed class DTSerializer : TypeModel
       {
         ItemData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(7, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -724,7 +724,7 @@ public sealed class DTSerializer : TypeModel
       foreach (RoomData current in roomDataList)
       {
         ProtoWriter.WriteFieldHeader(8, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -736,7 +736,7 @@ public sealed class DTSerializer : TypeModel
       foreach (DoorData current in doorDataList)
       {
         ProtoWriter.WriteFieldHeader(9, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -748,7 +748,7 @@ public sealed class DTSerializer : TypeModel
       foreach (ChestData current in chestDataList)
       {
         ProtoWriter.WriteFieldHeader(10, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -760,7 +760,7 @@ public sealed class DTSerializer : TypeModel
       foreach (GoldData goldData in goldDataList)
       {
         ProtoWriter.WriteFieldHeader(11, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) goldData, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(goldData, writer);
         DTSerializer.Write(goldData, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -772,7 +772,7 @@ public sealed class DTSerializer : TypeModel
       foreach (EnemyData enemy in enemyDataList)
       {
         ProtoWriter.WriteFieldHeader(12, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) enemy, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(enemy, writer);
         DTSerializer.Write(enemy, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -784,7 +784,7 @@ public sealed class DTSerializer : TypeModel
       foreach (BreakableData breakable in breakableDataList)
       {
         ProtoWriter.WriteFieldHeader(13, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) breakable, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(breakable, writer);
         DTSerializer.Write(breakable, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -796,7 +796,7 @@ public sealed class DTSerializer : TypeModel
       foreach (TrapData trap in trapDataList)
       {
         ProtoWriter.WriteFieldHeader(14, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) trap, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(trap, writer);
         DTSerializer.Write(trap, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -808,7 +808,7 @@ public sealed class DTSerializer : TypeModel
       foreach (InteractiveData interactive in interactiveDataList)
       {
         ProtoWriter.WriteFieldHeader(15, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) interactive, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(interactive, writer);
         DTSerializer.Write(interactive, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -830,7 +830,7 @@ public sealed class DTSerializer : TypeModel
     int version = obj.version;
     ProtoWriter.WriteFieldHeader(17, WireType.Variant, writer);
     ProtoWriter.WriteInt32(version, writer);
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static DungeonData Read(DungeonData obj, ProtoReader reader)
@@ -1177,13 +1177,13 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(EnemyData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (EnemyData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (EnemyData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (EnemyData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (EnemyData), obj.GetType());
     CharacterData character = obj.character;
     if (character != null)
     {
       ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-      SubItemToken token = ProtoWriter.StartSubItem((object) character, writer);
+      SubItemToken token = ProtoWriter.StartSubItem(character, writer);
       DTSerializer.Write(character, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
@@ -1209,7 +1209,7 @@ public sealed class DTSerializer : TypeModel
       ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
       ProtoWriter.WriteInt32(y, writer);
     }
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static EnemyData Read(EnemyData obj, ProtoReader reader)
@@ -1289,8 +1289,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(EnemyStats obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (EnemyStats))
-      TypeModel.ThrowUnexpectedSubtype(typeof (EnemyStats), ((object) obj).GetType());
+    if (obj.GetType() != typeof (EnemyStats))
+      TypeModel.ThrowUnexpectedSubtype(typeof (EnemyStats), obj.GetType());
     string name = obj.name;
     if (name != null)
     {
@@ -1311,7 +1311,7 @@ public sealed class DTSerializer : TypeModel
     bool reclaimed = obj.reclaimed;
     ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
     ProtoWriter.WriteBoolean(reclaimed, writer);
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static EnemyStats Read(EnemyStats obj, ProtoReader reader)
@@ -1397,8 +1397,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(FeatureData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (FeatureData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (FeatureData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (FeatureData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (FeatureData), obj.GetType());
     // Field numbers 3, 5, 8, 10 and 12 are skipped. Any of them seen on read falls into the
     // default branch and is kept as extension data.
     List<DoorData> doors = obj.doors;
@@ -1409,7 +1409,7 @@ public sealed class DTSerializer : TypeModel
       {
         DoorData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -1422,7 +1422,7 @@ public sealed class DTSerializer : TypeModel
       {
         ChestData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -1435,7 +1435,7 @@ public sealed class DTSerializer : TypeModel
       {
         GoldData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -1448,7 +1448,7 @@ public sealed class DTSerializer : TypeModel
       {
         EnemyData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(6, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -1461,7 +1461,7 @@ public sealed class DTSerializer : TypeModel
       {
         CoordData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(7, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -1474,7 +1474,7 @@ public sealed class DTSerializer : TypeModel
       {
         CoordData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(9, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -1487,7 +1487,7 @@ public sealed class DTSerializer : TypeModel
       {
         TrapData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(11, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -1500,7 +1500,7 @@ public sealed class DTSerializer : TypeModel
       {
         CustomPrefab current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(13, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
@@ -1525,7 +1525,7 @@ public sealed class DTSerializer : TypeModel
       ProtoWriter.WriteFieldHeader(16, WireType.String, writer);
       ProtoWriter.WriteString(floor, writer);
     }
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static FeatureData Read(FeatureData obj, ProtoReader reader)
@@ -1539,7 +1539,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             FeatureData instance = new FeatureData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           List<DoorData> doors = obj.doors;
@@ -1560,7 +1560,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             FeatureData instance = new FeatureData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           List<ChestData> chests = obj.chests;
@@ -1581,7 +1581,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             FeatureData instance = new FeatureData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           List<GoldData> goldPiles = obj.goldPiles;
@@ -1602,7 +1602,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             FeatureData instance = new FeatureData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           List<EnemyData> enemies = obj.enemies;
@@ -1623,7 +1623,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             FeatureData instance = new FeatureData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           List<CoordData> startingPoints = obj.startingPoints;
@@ -1644,7 +1644,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             FeatureData instance = new FeatureData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           List<CoordData> exitPoints = obj.exitPoints;
@@ -1665,7 +1665,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             FeatureData instance = new FeatureData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           List<TrapData> traps = obj.traps;
@@ -1686,7 +1686,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             FeatureData instance = new FeatureData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           List<CustomPrefab> prefabs = obj.prefabs;
@@ -1707,7 +1707,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             FeatureData instance = new FeatureData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           bool dynamicContent = reader.ReadBoolean();
@@ -1717,7 +1717,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             FeatureData instance = new FeatureData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           bool populate = reader.ReadBoolean();
@@ -1727,7 +1727,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             FeatureData instance = new FeatureData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           string floor = reader.ReadString();
@@ -1741,7 +1741,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             FeatureData instance = new FeatureData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           reader.AppendExtensionData(obj);
@@ -1751,7 +1751,7 @@ public sealed class DTSerializer : TypeModel
     if (obj == null)
     {
       FeatureData instance = new FeatureData();
-      ProtoReader.NoteObject((object) instance, reader);
+      ProtoReader.NoteObject(instance, reader);
       obj = instance;
     }
     return obj;
@@ -1759,8 +1759,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(GoldData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (GoldData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (GoldData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (GoldData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (GoldData), obj.GetType());
     int value = obj.value;
     if (value != 0)
     {
@@ -1790,7 +1790,7 @@ public sealed class DTSerializer : TypeModel
       ProtoWriter.WriteFieldHeader(7, WireType.SignedVariant, writer);
       ProtoWriter.WriteInt32(y, writer);
     }
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static GoldData Read(GoldData obj, ProtoReader reader)
@@ -1874,8 +1874,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(HeroData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (HeroData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (HeroData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (HeroData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (HeroData), obj.GetType());
     string name = obj.name;
     if (name != null)
     {
@@ -1962,7 +1962,7 @@ public sealed class DTSerializer : TypeModel
       ProtoWriter.WriteFieldHeader(14, WireType.Variant, writer);
       ProtoWriter.WriteBoolean(champion, writer);
     }
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static HeroData Read(HeroData obj, ProtoReader reader)
@@ -2182,8 +2182,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(InteractiveData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (InteractiveData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (InteractiveData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (InteractiveData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (InteractiveData), obj.GetType());
     bool deleted = obj.deleted;
     // Here deleted is always written, unlike ItemData and GoldData, which write it only when true.
     ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
@@ -2192,7 +2192,7 @@ public sealed class DTSerializer : TypeModel
     if (coord != null)
     {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-      SubItemToken token = ProtoWriter.StartSubItem((object) coord, writer);
+      SubItemToken token = ProtoWriter.StartSubItem(coord, writer);
       DTSerializer.Write(coord, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
@@ -2215,7 +2215,7 @@ public sealed class DTSerializer : TypeModel
       ProtoWriter.WriteFieldHeader(5, WireType.String, writer);
       ProtoWriter.WriteString(name, writer);
     }
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static InteractiveData Read(InteractiveData obj, ProtoReader reader)
@@ -2309,8 +2309,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(ItemData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (ItemData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (ItemData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (ItemData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (ItemData), obj.GetType());
     string name = obj.name;
     if (name != null)
     {
@@ -2383,7 +2383,7 @@ public sealed class DTSerializer : TypeModel
       ProtoWriter.WriteFieldHeader(14, WireType.Variant, writer);
       ProtoWriter.WriteInt32(elementalType, writer);
     }
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static ItemData Read(ItemData obj, ProtoReader reader)
@@ -2545,13 +2545,13 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(LayoutData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (LayoutData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (LayoutData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (LayoutData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (LayoutData), obj.GetType());
     LayoutRecti add = obj.add;
     if (add != null)
     {
       ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-      SubItemToken token = ProtoWriter.StartSubItem((object) add, writer);
+      SubItemToken token = ProtoWriter.StartSubItem(add, writer);
       DTSerializer.Write(add, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
@@ -2564,12 +2564,12 @@ public sealed class DTSerializer : TypeModel
         CoordData current = enumerator.Current;
         // Field 2 is skipped in this message. Free cells are written one sub-message each.
         ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
     }
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static LayoutData Read(LayoutData obj, ProtoReader reader)
@@ -2583,7 +2583,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             LayoutData instance = new LayoutData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           LayoutRecti add = obj.add;
@@ -2601,7 +2601,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             LayoutData instance = new LayoutData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           List<CoordData> free = obj.free;
@@ -2622,7 +2622,7 @@ public sealed class DTSerializer : TypeModel
           if (obj == null)
           {
             LayoutData instance = new LayoutData();
-            ProtoReader.NoteObject((object) instance, reader);
+            ProtoReader.NoteObject(instance, reader);
             obj = instance;
           }
           reader.AppendExtensionData(obj);
@@ -2632,7 +2632,7 @@ public sealed class DTSerializer : TypeModel
     if (obj == null)
     {
       LayoutData instance = new LayoutData();
-      ProtoReader.NoteObject((object) instance, reader);
+      ProtoReader.NoteObject(instance, reader);
       obj = instance;
     }
     return obj;
@@ -2640,8 +2640,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(LayoutRecti obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (LayoutRecti))
-      TypeModel.ThrowUnexpectedSubtype(typeof (LayoutRecti), ((object) obj).GetType());
+    if (obj.GetType() != typeof (LayoutRecti))
+      TypeModel.ThrowUnexpectedSubtype(typeof (LayoutRecti), obj.GetType());
     // All four bounds are always written, even when zero, so a read LayoutRecti never keeps stale
     // constructor values.
     int xMin = obj.xMin;
@@ -2656,7 +2656,7 @@ public sealed class DTSerializer : TypeModel
     int yMax = obj.yMax;
     ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
     ProtoWriter.WriteInt32(yMax, writer);
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static LayoutRecti Read(LayoutRecti obj, ProtoReader reader)
@@ -2728,8 +2728,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(ResourceData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (ResourceData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (ResourceData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (ResourceData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (ResourceData), obj.GetType());
     int gold = obj.gold;
     if (gold != 0)
     {
@@ -2793,12 +2793,12 @@ public sealed class DTSerializer : TypeModel
       {
         EnemyStats current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(9, WireType.String, writer);
-        SubItemToken token = ProtoWriter.StartSubItem((object) current, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
         ProtoWriter.EndSubItem(token, writer);
       }
     }
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static ResourceData Read(ResourceData obj, ProtoReader reader)
@@ -2952,8 +2952,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(RoomData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (RoomData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (RoomData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (RoomData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (RoomData), obj.GetType());
     // The id and explored flag are always written. Neighbours follow as repeated varints.
     int id = obj.id;
     ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
@@ -2972,7 +2972,7 @@ public sealed class DTSerializer : TypeModel
         ProtoWriter.WriteInt32(neighbor, writer);
       }
     }
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static RoomData Read(RoomData obj, ProtoReader reader)
@@ -3053,8 +3053,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(TrapData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (TrapData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (TrapData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (TrapData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (TrapData), obj.GetType());
     string name = obj.name;
     if (name != null)
     {
@@ -3065,7 +3065,7 @@ public sealed class DTSerializer : TypeModel
     if (coord != null)
     {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-      SubItemToken token = ProtoWriter.StartSubItem((object) coord, writer);
+      SubItemToken token = ProtoWriter.StartSubItem(coord, writer);
       DTSerializer.Write(coord, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
@@ -3076,7 +3076,7 @@ public sealed class DTSerializer : TypeModel
     int parameters = obj.parameters;
     ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
     ProtoWriter.WriteInt32(parameters, writer);
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static TrapData Read(TrapData obj, ProtoReader reader)
@@ -3160,8 +3160,8 @@ public sealed class DTSerializer : TypeModel
 
   private static void Write(UserData obj, ProtoWriter writer)
   {
-    if (((object) obj).GetType() != typeof (UserData))
-      TypeModel.ThrowUnexpectedSubtype(typeof (UserData), ((object) obj).GetType());
+    if (obj.GetType() != typeof (UserData))
+      TypeModel.ThrowUnexpectedSubtype(typeof (UserData), obj.GetType());
     int seed = obj.seed;
     // Zigzag is used as for DungeonData.seed. Field 1 on read must keep the SignedVariant hint.
     ProtoWriter.WriteFieldHeader(1, WireType.SignedVariant, writer);
@@ -3170,7 +3170,7 @@ public sealed class DTSerializer : TypeModel
     if (resources != null)
     {
       ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-      SubItemToken token = ProtoWriter.StartSubItem((object) resources, writer);
+      SubItemToken token = ProtoWriter.StartSubItem(resources, writer);
       DTSerializer.Write(resources, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
@@ -3186,11 +3186,11 @@ public sealed class DTSerializer : TypeModel
     if (dungeonHead != null)
     {
       ProtoWriter.WriteFieldHeader(5, WireType.String, writer);
-      SubItemToken token = ProtoWriter.StartSubItem((object) dungeonHead, writer);
+      SubItemToken token = ProtoWriter.StartSubItem(dungeonHead, writer);
       DTSerializer.Write(dungeonHead, writer);
       ProtoWriter.EndSubItem(token, writer);
     }
-    ProtoWriter.AppendExtensionData((IExtensible) obj, writer);
+    ProtoWriter.AppendExtensionData(obj, writer);
   }
 
   private static UserData Read(UserData obj, ProtoReader reader)
@@ -3379,47 +3379,47 @@ public sealed class DTSerializer : TypeModel
     switch (key)
     {
       case 0:
-        return (object) DTSerializer.Read((BreakableData) value, reader);
+        return DTSerializer.Read((BreakableData) value, reader);
       case 1:
-        return (object) DTSerializer.Read((CharacterData) value, reader);
+        return DTSerializer.Read((CharacterData) value, reader);
       case 2:
-        return (object) DTSerializer.Read((ChestData) value, reader);
+        return DTSerializer.Read((ChestData) value, reader);
       case 3:
-        return (object) DTSerializer.Read((CoordData) value, reader);
+        return DTSerializer.Read((CoordData) value, reader);
       case 4:
-        return (object) DTSerializer.Read((CustomPrefab) value, reader);
+        return DTSerializer.Read((CustomPrefab) value, reader);
       case 5:
-        return (object) DTSerializer.Read((DoorData) value, reader);
+        return DTSerializer.Read((DoorData) value, reader);
       case 6:
-        return (object) DTSerializer.Read((DungeonData) value, reader);
+        return DTSerializer.Read((DungeonData) value, reader);
       case 7:
-        return (object) DTSerializer.Read((EnemyData) value, reader);
+        return DTSerializer.Read((EnemyData) value, reader);
       case 8:
-        return (object) DTSerializer.Read((EnemyStats) value, reader);
+        return DTSerializer.Read((EnemyStats) value, reader);
       case 9:
-        return (object) DTSerializer.Read((FeatureData) value, reader);
+        return DTSerializer.Read((FeatureData) value, reader);
       case 10:
-        return (object) DTSerializer.Read((GoldData) value, reader);
+        return DTSerializer.Read((GoldData) value, reader);
       case 11:
-        return (object) DTSerializer.Read((HeroData) value, reader);
+        return DTSerializer.Read((HeroData) value, reader);
       case 12:
-        return (object) DTSerializer.Read((InteractiveData) value, reader);
+        return DTSerializer.Read((InteractiveData) value, reader);
       case 13:
-        return (object) DTSerializer.Read((ItemData) value, reader);
+        return DTSerializer.Read((ItemData) value, reader);
       case 14:
-        return (object) DTSerializer.Read((LayoutData) value, reader);
+        return DTSerializer.Read((LayoutData) value, reader);
       case 15:
-        return (object) DTSerializer.Read((LayoutRecti) value, reader);
+        return DTSerializer.Read((LayoutRecti) value, reader);
       case 16:
-        return (object) DTSerializer.Read((ResourceData) value, reader);
+        return DTSerializer.Read((ResourceData) value, reader);
       case 17:
-        return (object) DTSerializer.Read((RoomData) value, reader);
+        return DTSerializer.Read((RoomData) value, reader);
       case 18:
-        return (object) DTSerializer.Read((TrapData) value, reader);
+        return DTSerializer.Read((TrapData) value, reader);
       case 19:
-        return (object) DTSerializer.Read((UserData) value, reader);
+        return DTSerializer.Read((UserData) value, reader);
       default:
-        return (object) null;
+        return null;
     }
   }
 }
