@@ -97,10 +97,9 @@ public sealed class DTSerializer : TypeModel
           SubItemToken token1 = ProtoReader.StartSubItem(reader);
           CoordData coordData1 = DTSerializer.Read(coord1, reader);
           ProtoReader.EndSubItem(token1, reader);
-          CoordData coordData2 = coordData1;
-          if (coordData2 != null)
+          if (coordData1 != null)
           {
-            obj.coord = coordData2;
+            obj.coord = coordData1;
             continue;
           }
           continue;
@@ -288,10 +287,9 @@ public sealed class DTSerializer : TypeModel
           SubItemToken token1 = ProtoReader.StartSubItem(reader);
           CoordData coordData1 = DTSerializer.Read(coord1, reader);
           ProtoReader.EndSubItem(token1, reader);
-          CoordData coordData2 = coordData1;
-          if (coordData2 != null)
+          if (coordData1 != null)
           {
-            obj.coord = coordData2;
+            obj.coord = coordData1;
             continue;
           }
           continue;
@@ -462,10 +460,9 @@ public sealed class DTSerializer : TypeModel
           SubItemToken token1 = ProtoReader.StartSubItem(reader);
           CoordData coordData1 = DTSerializer.Read(coord1, reader);
           ProtoReader.EndSubItem(token1, reader);
-          CoordData coordData2 = coordData1;
-          if (coordData2 != null)
+          if (coordData1 != null)
           {
-            obj.coord = coordData2;
+            obj.coord = coordData1;
             continue;
           }
           continue;
@@ -579,10 +576,9 @@ public sealed class DTSerializer : TypeModel
           SubItemToken token1 = ProtoReader.StartSubItem(reader);
           CoordData coordData1 = DTSerializer.Read(coord1, reader);
           ProtoReader.EndSubItem(token1, reader);
-          CoordData coordData2 = coordData1;
-          if (coordData2 != null)
+          if (coordData1 != null)
           {
-            obj.coord = coordData2;
+            obj.coord = coordData1;
             continue;
           }
           continue;
@@ -887,10 +883,9 @@ public sealed class DTSerializer : TypeModel
           SubItemToken token1 = ProtoReader.StartSubItem(reader);
           ResourceData resourceData1 = DTSerializer.Read(resources, reader);
           ProtoReader.EndSubItem(token1, reader);
-          ResourceData resourceData2 = resourceData1;
-          if (resourceData2 != null)
+          if (resourceData1 != null)
           {
-            obj.resources = resourceData2;
+            obj.resources = resourceData1;
             continue;
           }
           continue;
@@ -905,10 +900,9 @@ public sealed class DTSerializer : TypeModel
           SubItemToken token2 = ProtoReader.StartSubItem(reader);
           HeroData heroData1 = DTSerializer.Read(hero, reader);
           ProtoReader.EndSubItem(token2, reader);
-          HeroData heroData2 = heroData1;
-          if (heroData2 != null)
+          if (heroData1 != null)
           {
-            obj.hero = heroData2;
+            obj.hero = heroData1;
             continue;
           }
           continue;
@@ -1230,10 +1224,9 @@ public sealed class DTSerializer : TypeModel
           SubItemToken token1 = ProtoReader.StartSubItem(reader);
           CharacterData characterData1 = DTSerializer.Read(character, reader);
           ProtoReader.EndSubItem(token1, reader);
-          CharacterData characterData2 = characterData1;
-          if (characterData2 != null)
+          if (characterData1 != null)
           {
-            obj.character = characterData2;
+            obj.character = characterData1;
             continue;
           }
           continue;
@@ -2246,10 +2239,9 @@ public sealed class DTSerializer : TypeModel
           SubItemToken token = ProtoReader.StartSubItem(reader);
           CoordData coordData1 = DTSerializer.Read(coord, reader);
           ProtoReader.EndSubItem(token, reader);
-          CoordData coordData2 = coordData1;
-          if (coordData2 != null)
+          if (coordData1 != null)
           {
-            obj.coord = coordData2;
+            obj.coord = coordData1;
             continue;
           }
           continue;
@@ -2590,10 +2582,9 @@ public sealed class DTSerializer : TypeModel
           SubItemToken token1 = ProtoReader.StartSubItem(reader);
           LayoutRecti layoutRecti1 = DTSerializer.Read(add, reader);
           ProtoReader.EndSubItem(token1, reader);
-          LayoutRecti layoutRecti2 = layoutRecti1;
-          if (layoutRecti2 != null)
+          if (layoutRecti1 != null)
           {
-            obj.add = layoutRecti2;
+            obj.add = layoutRecti1;
             continue;
           }
           continue;
@@ -3111,10 +3102,9 @@ public sealed class DTSerializer : TypeModel
           SubItemToken token = ProtoReader.StartSubItem(reader);
           CoordData coordData1 = DTSerializer.Read(coord, reader);
           ProtoReader.EndSubItem(token, reader);
-          CoordData coordData2 = coordData1;
-          if (coordData2 != null)
+          if (coordData1 != null)
           {
-            obj.coord = coordData2;
+            obj.coord = coordData1;
             continue;
           }
           continue;
@@ -3222,10 +3212,9 @@ public sealed class DTSerializer : TypeModel
           SubItemToken token1 = ProtoReader.StartSubItem(reader);
           ResourceData resourceData1 = DTSerializer.Read(resources, reader);
           ProtoReader.EndSubItem(token1, reader);
-          ResourceData resourceData2 = resourceData1;
-          if (resourceData2 != null)
+          if (resourceData1 != null)
           {
-            obj.resources = resourceData2;
+            obj.resources = resourceData1;
             continue;
           }
           continue;
@@ -3262,10 +3251,9 @@ public sealed class DTSerializer : TypeModel
           SubItemToken token2 = ProtoReader.StartSubItem(reader);
           DungeonData dungeonData1 = DTSerializer.Read(dungeonHead, reader);
           ProtoReader.EndSubItem(token2, reader);
-          DungeonData dungeonData2 = dungeonData1;
-          if (dungeonData2 != null)
+          if (dungeonData1 != null)
           {
-            obj.dungeon_head = dungeonData2;
+            obj.dungeon_head = dungeonData1;
             continue;
           }
           continue;
