@@ -716,8 +716,7 @@ public sealed class DTSerializer : TypeModel
     List<RoomData> rooms = obj.rooms;
     if (rooms != null)
     {
-      List<RoomData> roomDataList = rooms;
-      foreach (RoomData current in roomDataList)
+      foreach (RoomData current in rooms)
       {
         ProtoWriter.WriteFieldHeader(8, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
@@ -728,8 +727,7 @@ public sealed class DTSerializer : TypeModel
     List<DoorData> doors = obj.doors;
     if (doors != null)
     {
-      List<DoorData> doorDataList = doors;
-      foreach (DoorData current in doorDataList)
+      foreach (DoorData current in doors)
       {
         ProtoWriter.WriteFieldHeader(9, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
@@ -740,8 +738,7 @@ public sealed class DTSerializer : TypeModel
     List<ChestData> chests = obj.chests;
     if (chests != null)
     {
-      List<ChestData> chestDataList = chests;
-      foreach (ChestData current in chestDataList)
+      foreach (ChestData current in chests)
       {
         ProtoWriter.WriteFieldHeader(10, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
@@ -752,8 +749,7 @@ public sealed class DTSerializer : TypeModel
     List<GoldData> golds = obj.golds;
     if (golds != null)
     {
-      List<GoldData> goldDataList = golds;
-      foreach (GoldData goldData in goldDataList)
+      foreach (GoldData goldData in golds)
       {
         ProtoWriter.WriteFieldHeader(11, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(goldData, writer);
@@ -764,8 +760,7 @@ public sealed class DTSerializer : TypeModel
     List<EnemyData> enemies = obj.enemies;
     if (enemies != null)
     {
-      List<EnemyData> enemyDataList = enemies;
-      foreach (EnemyData enemy in enemyDataList)
+      foreach (EnemyData enemy in enemies)
       {
         ProtoWriter.WriteFieldHeader(12, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(enemy, writer);
@@ -776,8 +771,7 @@ public sealed class DTSerializer : TypeModel
     List<BreakableData> breakables = obj.breakables;
     if (breakables != null)
     {
-      List<BreakableData> breakableDataList = breakables;
-      foreach (BreakableData breakable in breakableDataList)
+      foreach (BreakableData breakable in breakables)
       {
         ProtoWriter.WriteFieldHeader(13, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(breakable, writer);
@@ -788,8 +782,7 @@ public sealed class DTSerializer : TypeModel
     List<TrapData> traps = obj.traps;
     if (traps != null)
     {
-      List<TrapData> trapDataList = traps;
-      foreach (TrapData trap in trapDataList)
+      foreach (TrapData trap in traps)
       {
         ProtoWriter.WriteFieldHeader(14, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(trap, writer);
@@ -800,8 +793,7 @@ public sealed class DTSerializer : TypeModel
     List<InteractiveData> instances = obj.instances;
     if (instances != null)
     {
-      List<InteractiveData> interactiveDataList = instances;
-      foreach (InteractiveData interactive in interactiveDataList)
+      foreach (InteractiveData interactive in instances)
       {
         ProtoWriter.WriteFieldHeader(15, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(interactive, writer);
@@ -921,13 +913,12 @@ public sealed class DTSerializer : TypeModel
           fieldNumber = reader.FieldNumber;
           do
           {
-            List<ItemData> list = inventory;
             SubItemToken token3 = ProtoReader.StartSubItem(reader);
             // Each element is read into a new object (null seed), never merged into an existing
             // element.
             ItemData itemData = DTSerializer.Read((ItemData) null, reader);
             ProtoReader.EndSubItem(token3, reader);
-            list.Add(itemData);
+            inventory.Add(itemData);
           }
           while (reader.TryReadFieldHeader(fieldNumber));
           continue;
@@ -944,11 +935,10 @@ public sealed class DTSerializer : TypeModel
           fieldNumber = reader.FieldNumber;
           do
           {
-            List<ItemData> list = items;
             SubItemToken token3 = ProtoReader.StartSubItem(reader);
             ItemData itemData = DTSerializer.Read((ItemData) null, reader);
             ProtoReader.EndSubItem(token3, reader);
-            list.Add(itemData);
+            items.Add(itemData);
           }
           while (reader.TryReadFieldHeader(fieldNumber));
           continue;
@@ -965,11 +955,10 @@ public sealed class DTSerializer : TypeModel
           fieldNumber = reader.FieldNumber;
           do
           {
-            List<RoomData> list = rooms;
             SubItemToken token3 = ProtoReader.StartSubItem(reader);
             RoomData roomData = DTSerializer.Read((RoomData) null, reader);
             ProtoReader.EndSubItem(token3, reader);
-            list.Add(roomData);
+            rooms.Add(roomData);
           }
           while (reader.TryReadFieldHeader(fieldNumber));
           continue;
@@ -986,11 +975,10 @@ public sealed class DTSerializer : TypeModel
           fieldNumber = reader.FieldNumber;
           do
           {
-            List<DoorData> list = doors;
             SubItemToken token3 = ProtoReader.StartSubItem(reader);
             DoorData doorData = DTSerializer.Read((DoorData) null, reader);
             ProtoReader.EndSubItem(token3, reader);
-            list.Add(doorData);
+            doors.Add(doorData);
           }
           while (reader.TryReadFieldHeader(fieldNumber));
           continue;
@@ -1007,11 +995,10 @@ public sealed class DTSerializer : TypeModel
           fieldNumber = reader.FieldNumber;
           do
           {
-            List<ChestData> list = chests;
             SubItemToken token3 = ProtoReader.StartSubItem(reader);
             ChestData chestData = DTSerializer.Read((ChestData) null, reader);
             ProtoReader.EndSubItem(token3, reader);
-            list.Add(chestData);
+            chests.Add(chestData);
           }
           while (reader.TryReadFieldHeader(fieldNumber));
           continue;
@@ -1028,11 +1015,10 @@ public sealed class DTSerializer : TypeModel
           fieldNumber = reader.FieldNumber;
           do
           {
-            List<GoldData> list = golds;
             SubItemToken token3 = ProtoReader.StartSubItem(reader);
             GoldData goldData = DTSerializer.Read((GoldData) null, reader);
             ProtoReader.EndSubItem(token3, reader);
-            list.Add(goldData);
+            golds.Add(goldData);
           }
           while (reader.TryReadFieldHeader(fieldNumber));
           continue;
@@ -1049,11 +1035,10 @@ public sealed class DTSerializer : TypeModel
           fieldNumber = reader.FieldNumber;
           do
           {
-            List<EnemyData> list = enemies;
             SubItemToken token3 = ProtoReader.StartSubItem(reader);
             EnemyData enemyData = DTSerializer.Read((EnemyData) null, reader);
             ProtoReader.EndSubItem(token3, reader);
-            list.Add(enemyData);
+            enemies.Add(enemyData);
           }
           while (reader.TryReadFieldHeader(fieldNumber));
           continue;
@@ -1070,11 +1055,10 @@ public sealed class DTSerializer : TypeModel
           fieldNumber = reader.FieldNumber;
           do
           {
-            List<BreakableData> list = breakables;
             SubItemToken token3 = ProtoReader.StartSubItem(reader);
             BreakableData breakableData = DTSerializer.Read((BreakableData) null, reader);
             ProtoReader.EndSubItem(token3, reader);
-            list.Add(breakableData);
+            breakables.Add(breakableData);
           }
           while (reader.TryReadFieldHeader(fieldNumber));
           continue;
@@ -1091,11 +1075,10 @@ public sealed class DTSerializer : TypeModel
           fieldNumber = reader.FieldNumber;
           do
           {
-            List<TrapData> list = traps;
             SubItemToken token3 = ProtoReader.StartSubItem(reader);
             TrapData trapData = DTSerializer.Read((TrapData) null, reader);
             ProtoReader.EndSubItem(token3, reader);
-            list.Add(trapData);
+            traps.Add(trapData);
           }
           while (reader.TryReadFieldHeader(fieldNumber));
           continue;
@@ -1112,11 +1095,10 @@ public sealed class DTSerializer : TypeModel
           fieldNumber = reader.FieldNumber;
           do
           {
-            List<InteractiveData> list = instances;
             SubItemToken token3 = ProtoReader.StartSubItem(reader);
             InteractiveData interactiveData = DTSerializer.Read((InteractiveData) null, reader);
             ProtoReader.EndSubItem(token3, reader);
-            list.Add(interactiveData);
+            instances.Add(interactiveData);
           }
           while (reader.TryReadFieldHeader(fieldNumber));
           continue;
@@ -1541,11 +1523,10 @@ public sealed class DTSerializer : TypeModel
           int fieldNumber1 = reader.FieldNumber;
           do
           {
-            List<DoorData> doorDataList = doors;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             DoorData doorData = DTSerializer.Read((DoorData) null, reader);
             ProtoReader.EndSubItem(token, reader);
-            doorDataList.Add(doorData);
+            doors.Add(doorData);
           }
           while (reader.TryReadFieldHeader(fieldNumber1));
           continue;
@@ -1562,11 +1543,10 @@ public sealed class DTSerializer : TypeModel
           int fieldNumber2 = reader.FieldNumber;
           do
           {
-            List<ChestData> chestDataList = chests;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             ChestData chestData = DTSerializer.Read((ChestData) null, reader);
             ProtoReader.EndSubItem(token, reader);
-            chestDataList.Add(chestData);
+            chests.Add(chestData);
           }
           while (reader.TryReadFieldHeader(fieldNumber2));
           continue;
@@ -1583,11 +1563,10 @@ public sealed class DTSerializer : TypeModel
           int fieldNumber3 = reader.FieldNumber;
           do
           {
-            List<GoldData> goldDataList = goldPiles;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             GoldData goldData = DTSerializer.Read((GoldData) null, reader);
             ProtoReader.EndSubItem(token, reader);
-            goldDataList.Add(goldData);
+            goldPiles.Add(goldData);
           }
           while (reader.TryReadFieldHeader(fieldNumber3));
           continue;
@@ -1604,11 +1583,10 @@ public sealed class DTSerializer : TypeModel
           int fieldNumber4 = reader.FieldNumber;
           do
           {
-            List<EnemyData> enemyDataList = enemies;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             EnemyData enemyData = DTSerializer.Read((EnemyData) null, reader);
             ProtoReader.EndSubItem(token, reader);
-            enemyDataList.Add(enemyData);
+            enemies.Add(enemyData);
           }
           while (reader.TryReadFieldHeader(fieldNumber4));
           continue;
@@ -1625,11 +1603,10 @@ public sealed class DTSerializer : TypeModel
           int fieldNumber5 = reader.FieldNumber;
           do
           {
-            List<CoordData> coordDataList = startingPoints;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             CoordData coordData = DTSerializer.Read((CoordData) null, reader);
             ProtoReader.EndSubItem(token, reader);
-            coordDataList.Add(coordData);
+            startingPoints.Add(coordData);
           }
           while (reader.TryReadFieldHeader(fieldNumber5));
           continue;
@@ -1646,11 +1623,10 @@ public sealed class DTSerializer : TypeModel
           int fieldNumber6 = reader.FieldNumber;
           do
           {
-            List<CoordData> coordDataList = exitPoints;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             CoordData coordData = DTSerializer.Read((CoordData) null, reader);
             ProtoReader.EndSubItem(token, reader);
-            coordDataList.Add(coordData);
+            exitPoints.Add(coordData);
           }
           while (reader.TryReadFieldHeader(fieldNumber6));
           continue;
@@ -1667,11 +1643,10 @@ public sealed class DTSerializer : TypeModel
           int fieldNumber7 = reader.FieldNumber;
           do
           {
-            List<TrapData> trapDataList = traps;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             TrapData trapData = DTSerializer.Read((TrapData) null, reader);
             ProtoReader.EndSubItem(token, reader);
-            trapDataList.Add(trapData);
+            traps.Add(trapData);
           }
           while (reader.TryReadFieldHeader(fieldNumber7));
           continue;
@@ -1688,11 +1663,10 @@ public sealed class DTSerializer : TypeModel
           int fieldNumber8 = reader.FieldNumber;
           do
           {
-            List<CustomPrefab> customPrefabList = prefabs;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             CustomPrefab customPrefab = DTSerializer.Read((CustomPrefab) null, reader);
             ProtoReader.EndSubItem(token, reader);
-            customPrefabList.Add(customPrefab);
+            prefabs.Add(customPrefab);
           }
           while (reader.TryReadFieldHeader(fieldNumber8));
           continue;
@@ -2601,11 +2575,10 @@ public sealed class DTSerializer : TypeModel
           int fieldNumber = reader.FieldNumber;
           do
           {
-            List<CoordData> coordDataList = free;
             SubItemToken token2 = ProtoReader.StartSubItem(reader);
             CoordData coordData = DTSerializer.Read((CoordData) null, reader);
             ProtoReader.EndSubItem(token2, reader);
-            coordDataList.Add(coordData);
+            free.Add(coordData);
           }
           while (reader.TryReadFieldHeader(fieldNumber));
           continue;
@@ -2913,11 +2886,10 @@ public sealed class DTSerializer : TypeModel
           int fieldNumber = reader.FieldNumber;
           do
           {
-            List<EnemyStats> enemyStatsList = enemies;
             SubItemToken token2 = ProtoReader.StartSubItem(reader);
             EnemyStats enemyStats = DTSerializer.Read((EnemyStats) null, reader);
             ProtoReader.EndSubItem(token2, reader);
-            enemyStatsList.Add(enemyStats);
+            enemies.Add(enemyStats);
           }
           while (reader.TryReadFieldHeader(fieldNumber));
           continue;
