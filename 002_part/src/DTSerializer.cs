@@ -688,25 +688,19 @@ public sealed class DTSerializer : TypeModel
     List<ItemData> inventory = obj.inventory;
     if (inventory != null)
     {
-      using (List<ItemData>.Enumerator enumerator = inventory.GetEnumerator())
+      foreach (ItemData current in inventory)
       {
-        while (enumerator.MoveNext())
-        {
-          ItemData current = enumerator.Current;
-          ProtoWriter.WriteFieldHeader(6, WireType.String, writer);
-          SubItemToken token = ProtoWriter.StartSubItem(current, writer);
-          DTSerializer.Write(current, writer);
-          ProtoWriter.EndSubItem(token, writer);
-        }
+        ProtoWriter.WriteFieldHeader(6, WireType.String, writer);
+        SubItemToken token = ProtoWriter.StartSubItem(current, writer);
+        DTSerializer.Write(current, writer);
+        ProtoWriter.EndSubItem(token, writer);
       }
     }
     List<ItemData> items = obj.items;
     if (items != null)
     {
-      List<ItemData>.Enumerator enumerator = items.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (ItemData current in items)
       {
-        ItemData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(7, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
@@ -805,10 +799,8 @@ public sealed class DTSerializer : TypeModel
     List<string> purchases = obj.purchases;
     if (purchases != null)
     {
-      List<string>.Enumerator enumerator = purchases.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (string purchase in purchases)
       {
-        string purchase = enumerator.Current;
         ProtoWriter.WriteFieldHeader(16, WireType.String, writer);
         ProtoWriter.WriteString(purchase, writer);
       }
@@ -1379,10 +1371,8 @@ public sealed class DTSerializer : TypeModel
     List<DoorData> doors = obj.doors;
     if (doors != null)
     {
-      List<DoorData>.Enumerator enumerator = doors.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (DoorData current in doors)
       {
-        DoorData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
@@ -1392,10 +1382,8 @@ public sealed class DTSerializer : TypeModel
     List<ChestData> chests = obj.chests;
     if (chests != null)
     {
-      List<ChestData>.Enumerator enumerator = chests.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (ChestData current in chests)
       {
-        ChestData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
@@ -1405,10 +1393,8 @@ public sealed class DTSerializer : TypeModel
     List<GoldData> goldPiles = obj.goldPiles;
     if (goldPiles != null)
     {
-      List<GoldData>.Enumerator enumerator = goldPiles.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (GoldData current in goldPiles)
       {
-        GoldData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
@@ -1418,10 +1404,8 @@ public sealed class DTSerializer : TypeModel
     List<EnemyData> enemies = obj.enemies;
     if (enemies != null)
     {
-      List<EnemyData>.Enumerator enumerator = enemies.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (EnemyData current in enemies)
       {
-        EnemyData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(6, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
@@ -1431,10 +1415,8 @@ public sealed class DTSerializer : TypeModel
     List<CoordData> startingPoints = obj.startingPoints;
     if (startingPoints != null)
     {
-      List<CoordData>.Enumerator enumerator = startingPoints.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (CoordData current in startingPoints)
       {
-        CoordData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(7, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
@@ -1444,10 +1426,8 @@ public sealed class DTSerializer : TypeModel
     List<CoordData> exitPoints = obj.exitPoints;
     if (exitPoints != null)
     {
-      List<CoordData>.Enumerator enumerator = exitPoints.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (CoordData current in exitPoints)
       {
-        CoordData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(9, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
@@ -1457,10 +1437,8 @@ public sealed class DTSerializer : TypeModel
     List<TrapData> traps = obj.traps;
     if (traps != null)
     {
-      List<TrapData>.Enumerator enumerator = traps.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (TrapData current in traps)
       {
-        TrapData current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(11, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
@@ -1470,10 +1448,8 @@ public sealed class DTSerializer : TypeModel
     List<CustomPrefab> prefabs = obj.prefabs;
     if (prefabs != null)
     {
-      List<CustomPrefab>.Enumerator enumerator = prefabs.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (CustomPrefab current in prefabs)
       {
-        CustomPrefab current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(13, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
@@ -1872,10 +1848,8 @@ public sealed class DTSerializer : TypeModel
     List<int> attributesBase = obj.attributesBase;
     if (attributesBase != null)
     {
-      List<int>.Enumerator enumerator = attributesBase.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (int attribute in attributesBase)
       {
-        int attribute = enumerator.Current;
         ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
         ProtoWriter.WriteInt32(attribute, writer);
       }
@@ -1883,10 +1857,8 @@ public sealed class DTSerializer : TypeModel
     List<int> attributesGained = obj.attributesGained;
     if (attributesGained != null)
     {
-      List<int>.Enumerator enumerator = attributesGained.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (int attribute in attributesGained)
       {
-        int attribute = enumerator.Current;
         ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
         ProtoWriter.WriteInt32(attribute, writer);
       }
@@ -2524,10 +2496,8 @@ public sealed class DTSerializer : TypeModel
     List<CoordData> free = obj.free;
     if (free != null)
     {
-      List<CoordData>.Enumerator enumerator = free.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (CoordData current in free)
       {
-        CoordData current = enumerator.Current;
         // Field 2 is skipped in this message. Free cells are written one sub-message each.
         ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
@@ -2709,10 +2679,8 @@ public sealed class DTSerializer : TypeModel
     List<int> upgrades = obj.upgrades;
     if (upgrades != null)
     {
-      List<int>.Enumerator enumerator = upgrades.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (int upgrade in upgrades)
       {
-        int upgrade = enumerator.Current;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
         ProtoWriter.WriteInt32(upgrade, writer);
       }
@@ -2752,10 +2720,8 @@ public sealed class DTSerializer : TypeModel
     List<EnemyStats> enemies = obj.enemies;
     if (enemies != null)
     {
-      List<EnemyStats>.Enumerator enumerator = enemies.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (EnemyStats current in enemies)
       {
-        EnemyStats current = enumerator.Current;
         ProtoWriter.WriteFieldHeader(9, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(current, writer);
         DTSerializer.Write(current, writer);
@@ -2927,10 +2893,8 @@ public sealed class DTSerializer : TypeModel
     List<int> neighbors = obj.neighbors;
     if (neighbors != null)
     {
-      List<int>.Enumerator enumerator = neighbors.GetEnumerator();
-      while (enumerator.MoveNext())
+      foreach (int neighbor in neighbors)
       {
-        int neighbor = enumerator.Current;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
         ProtoWriter.WriteInt32(neighbor, writer);
       }
